@@ -7,7 +7,8 @@ using Heyzap;
 
 /// <summary>
 /// Runs one level scene. It builds the level picked in Utilsss.ins, places and paints the chosen
-/// taxi, and drains the fuel slider until diamonds refill it or it runs out, which fails the level.
+/// taxi, and drains the fuel slider until diamonds refill it or it runs out, which fails the level,
+/// or until the taxi reaches the level's end, which clears it and opens the next level.
 /// </summary>
 public class manager : MonoBehaviour
 {
@@ -594,21 +595,27 @@ public class manager : MonoBehaviour
     }
 
     /// <summary>
-    /// Sets the cleared flag before loading build index 3, so the outcome is in place when that
-    /// scene starts. The wait runs on scaled time.
+    /// Sets the cleared flag, opens the next level and saves before loading build index 3, so the
+    /// outcome is in place when that scene starts. The wait runs on scaled time.
     /// </summary>
     IEnumerator lvlComp8(float t)
     {
 
         yield return new WaitForSeconds(t);
         Utilsss.ins.isCurrLevelCleared = true;
+        // Clearing level n opens level n + 1; clearing an older level takes nothing back.
+        if (Utilsss.ins.Current_Lvl > Utilsss.ins.Total_Lvl_Unlocked)
+        {
+            Utilsss.ins.Total_Lvl_Unlocked = Utilsss.ins.Current_Lvl;
+        }
+        Utilsss.SerializeObject(Utilsss.ins);
         Application.LoadLevel(3);
 
 
     }
 
     /// <summary>
-    /// Same as lvlComp8, but with the flag cleared.
+    /// Loads build index 3 like lvlComp8, but with the flag cleared and nothing opened or saved.
     /// </summary>
     IEnumerator lvlFail(float t)
     {
@@ -627,6 +634,16 @@ public class manager : MonoBehaviour
         LoadingScr.SetActive(false);
         music[1].Play();
         startTimer = true;
+    }
+
+    /// <summary>
+    /// Called by the level's end point when the taxi arrives. Stopping the drain keeps the fuel
+    /// fail from starting as well.
+    /// </summary>
+    public void lvlCompleted()
+    {
+        startTimer = false;
+        StartCoroutine(lvlComp8(1.5f));
     }
 
     //----change oil-------
