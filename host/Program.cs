@@ -54,6 +54,7 @@ public static class Program
             if (tap == null || tap.GetParameters().Length > 0 || words.Length > 1) Console.WriteLine("unknown command: " + string.Join(" ", words));
             else
             {
+                Engine.StartScripts();
                 try { tap.Invoke(Scenes.Controller, null); }
                 catch (TargetInvocationException error) { Console.WriteLine("error: " + error.InnerException.Message); }
             }

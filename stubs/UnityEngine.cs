@@ -155,17 +155,29 @@ namespace UnityEngine
             Log.Add("scene loaded: " + index);
         }
 
+        /// <summary>
+        /// Start, once, for each script that hasn't had it: first in a frame, and before a tap, which
+        /// Unity handles after the frame's Starts.
+        /// </summary>
+        public static void StartScripts()
+        {
+            foreach (var script in Scripts().Where(s => !s.started))
+            {
+                script.started = true;
+                script.Call("Start");
+            }
+        }
+
+        static List<MonoBehaviour> Scripts() =>
+            Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()).Where(s => s.enabled).ToList();
+
         /// <summary>One frame: Start, Update, coroutines, invokes, LateUpdate, then a pending load.</summary>
         public static void Frame(float seconds)
         {
             FrameCount++;
             Time.deltaTime = seconds * Time.timeScale;
-            var scripts = Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()).Where(s => s.enabled).ToList();
-            foreach (var script in scripts.Where(s => !s.started).ToList())
-            {
-                script.started = true;
-                script.Call("Start");
-            }
+            StartScripts();
+            var scripts = Scripts();
             foreach (var script in scripts) script.Call("Update");
             foreach (var script in scripts)
             {

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Heyzap;
@@ -18,6 +19,7 @@ public abstract class Play
         Utilsss.ins = new Utilsss();
         Time.timeScale = 1;
         Engine.Log.Clear();
+        Engine.QuitRequested = false;
         Engine.SceneBuilder = Scenes.Build;
         admob.Admob.Instance().interstitialReady = false;
         admob.Admob.Instance().removedBanners.Clear();
@@ -43,4 +45,10 @@ public abstract class Play
         Program.Run("scene", "2");
         return (manager)Scenes.Controller;
     }
+
+    protected static string[] Logged(string kind) => Engine.Log.Where(entry => entry.StartsWith(kind)).ToArray();
+
+    protected static string Texture(GameObject part, int slot) => part.GetComponent<MeshRenderer>().materials[slot].mainTexture?.name;
+
+    protected static bool Saved => File.Exists(Path.Combine(Application.persistentDataPath, "progress.xml"));
 }
