@@ -19,7 +19,7 @@ public static class Program
         // What the old scene changed is printed before it goes; the new one's objects start as the
         // baseline, so that only what the game changes is printed.
         Engine.SceneBuilder = index => { Report(); Scenes.Build(index); scene = SceneState(); };
-        Load(0);
+        Engine.Load(0);
         Report();
         string line;
         while (!Engine.QuitRequested && (line = Console.ReadLine()) != null && line.Trim() != "quit")
@@ -46,7 +46,7 @@ public static class Program
         }
         else if (words[0] == "scene" && numbered)
         {
-            Load((int)number);
+            Engine.Load((int)number);
         }
         else
         {
@@ -59,13 +59,6 @@ public static class Program
                 catch (TargetInvocationException error) { Console.WriteLine("error: " + error.InnerException.Message); }
             }
         }
-    }
-
-    /// <summary>Loads a build index and runs its first frame, which comes before any tap.</summary>
-    static void Load(int index)
-    {
-        Engine.Load(index);
-        Engine.Frame(frame);
     }
 
     /// <summary>Prints the log of ads, URLs, sounds and loads, then each changed state.</summary>

@@ -13,6 +13,7 @@ public class MenuTests : Play
         Utilsss.ins.textureNum = 3;
         Utilsss.ins.tyreNum = 2;
         Program.Run("scene", "0");
+        Wait(0.04f);
         var menu = (Main_Menu)Scenes.Controller;
         Assert.Equal(new[] { "Native3", "Native2" }, admob.Admob.Instance().removedBanners);
         Wait(0.35f);

@@ -43,6 +43,7 @@ public abstract class Play
         Utilsss.ins.Current_Lvl = level;
         Utilsss.ins.taxiNum = taxi;
         Program.Run("scene", "2");
+        Wait(0.04f);
         return (manager)Scenes.Controller;
     }
 
