@@ -1,6 +1,6 @@
 // Stand-ins for the ad services the scripts call (the AdMob, StartApp, Heyzap and Unity Ads
 // plugins), which can't be reached here. No ad is ready until a test's own call says so; each ad
-// shown goes to Engine.Log.
+// shown and each banner removed goes to Engine.Log.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -11,10 +11,9 @@ namespace admob
         static readonly Admob instance = new Admob();
         /// <summary>Set by a test to have an interstitial loaded; showing it uses it up.</summary>
         public bool interstitialReady;
-        public readonly List<string> removedBanners = new List<string>();
 
         public static Admob Instance() => instance;
-        public void removeNativeBanner(string name) { removedBanners.Add(name); }
+        public void removeNativeBanner(string name) { Engine.Log.Add("native banner removed: " + name); }
         public bool isInterstitialReady() => interstitialReady;
         public void showInterstitial() { interstitialReady = false; Engine.Log.Add("ad shown: AdMob interstitial"); }
     }

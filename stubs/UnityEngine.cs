@@ -133,8 +133,8 @@ namespace UnityEngine
     /// <summary>
     /// The player loop that Unity runs, and the loaded scene. The host sets SceneBuilder, which
     /// replaces the scene's objects with a build index's, and runs frames; Log holds what the
-    /// player would see or hear outside the scene (ads, URLs, sounds, scene loads, quit) until the
-    /// host reads it.
+    /// player would see or hear outside the scene (ads, banners removed, URLs, sounds, scene loads,
+    /// quit) until the host reads it.
     /// </summary>
     public static class Engine
     {

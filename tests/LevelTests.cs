@@ -20,7 +20,7 @@ public class LevelTests : Play
         Assert.Equal("porshes_Textures[1]", Texture(level.porsheParts[1], 0));
         Assert.True(level.new_Porshe_Tyres[3].activeSelf);
         Assert.False(level.old_Porshe_Tyres[3].activeSelf);
-        Assert.Equal(new[] { "Native3", "Native2" }, admob.Admob.Instance().removedBanners);
+        Assert.Equal(new[] { "native banner removed: Native3", "native banner removed: Native2" }, Logged("native banner"));
         Wait(2f);
         Assert.True(level.LoadingScr.activeSelf);
         Assert.False(level.music[1].isPlaying);

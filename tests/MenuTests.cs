@@ -15,7 +15,7 @@ public class MenuTests : Play
         Program.Run("scene", "0");
         Wait(0.04f);
         var menu = (Main_Menu)Scenes.Controller;
-        Assert.Equal(new[] { "Native3", "Native2" }, admob.Admob.Instance().removedBanners);
+        Assert.Equal(new[] { "native banner removed: Native3", "native banner removed: Native2" }, Logged("native banner"));
         Wait(0.35f);
         Assert.True(menu.LoadingScreen.activeSelf);
         Assert.False(menu.MainScreen.activeSelf);
@@ -25,7 +25,7 @@ public class MenuTests : Play
         Assert.True(menu.MainScreen.activeSelf && menu.Taxi_Selection.activeSelf);
         Assert.Equal((1, 0, 1, 1), (Utilsss.ins.taxiNum, Utilsss.ins.Current_Lvl, Utilsss.ins.textureNum, Utilsss.ins.tyreNum));
         Wait(1.6f);
-        Assert.Equal(6, admob.Admob.Instance().removedBanners.Count);
+        Assert.Equal(6, Logged("native banner").Length);
     }
 
     [Fact]

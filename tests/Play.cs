@@ -22,7 +22,6 @@ public abstract class Play
         Engine.QuitRequested = false;
         Engine.SceneBuilder = Scenes.Build;
         admob.Admob.Instance().interstitialReady = false;
-        admob.Admob.Instance().removedBanners.Clear();
         HZInterstitialAd.available = false;
         Advertisement.readyZones.Clear();
     }
