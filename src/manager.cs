@@ -584,8 +584,8 @@ public class manager : MonoBehaviour
             //--------Lose Level-------------
             if (petrolBar.value <= 0.3)
             {
-                // startTimer is cleared in the same frame, so the fail coroutine starts only once.
-                // A refill during the 1.5 s wait does not stop it.
+                // startTimer is cleared in the same frame, so the fail coroutine starts only once
+                // each time the bar runs out. A refill during the 1.5 s wait resumes the drain.
                 StartCoroutine(lvlFail(1.5f));
                 startTimer = false;
             }
@@ -616,10 +616,16 @@ public class manager : MonoBehaviour
 
     /// <summary>
     /// Loads build index 3 like lvlComp8, but with the flag cleared and nothing opened or saved.
+    /// If fillPetrol refilled the bar during the wait, the level goes on and the drain resumes.
     /// </summary>
     IEnumerator lvlFail(float t)
     {
         yield return new WaitForSeconds(t);
+        if (petrolBar.value > 0.3)
+        {
+            startTimer = true;
+            yield break;
+        }
         Utilsss.ins.isCurrLevelCleared = false;
         Application.LoadLevel(3);
     }
@@ -668,9 +674,10 @@ public class manager : MonoBehaviour
 
     public void taxiBooster()
     {
-        // Replaces Taxi[0]'s current velocity with 50 units/s along its facing. Taxi[1] is never
-        // boosted.
-        Taxi[0].GetComponent<Rigidbody>().velocity=Taxi[0].transform.forward*50;
+        // Replaces the driven car's current velocity with 50 units/s along its facing. Taxi 3
+        // drives Taxi[1], the others Taxi[0].
+        int driven = Utilsss.ins.taxiNum == 3 ? 1 : 0;
+        Taxi[driven].GetComponent<Rigidbody>().velocity=Taxi[driven].transform.forward*50;
     }
 
     public void playMusic()

@@ -78,6 +78,15 @@ public class LevelTests : Play
 
         Assert.Equal(3, level.petrolBar.value);
         Assert.Equal(49, Utilsss.ins.total_Diamonds);
+        Utilsss.ins.total_Diamonds = 50;
+        Wait(2.1f);
+        level.petrolBar.value = 0.3f;
+        Wait(0.5f);
+        level.fillPetrol();
+        Wait(2);
+
+        Assert.Equal(2, Engine.LoadedLevel);
+        Assert.InRange(level.petrolBar.value, 9.5f, 9.99f);
     }
 
     [Fact]
@@ -126,6 +135,10 @@ public class LevelTests : Play
         var level = Level(3);
         level.taxiBooster();
         Assert.Equal(level.taxi_Points[2].rotation * new Vector3(0, 0, 50), level.Taxi[0].GetComponent<Rigidbody>().velocity);
+        level = Level(3, 3);
+        level.taxiBooster();
+
+        Assert.Equal(level.taxi_Points[2].rotation * new Vector3(0, 0, 50), level.Taxi[1].GetComponent<Rigidbody>().velocity);
     }
 
     [Fact]
