@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 
 /// <summary>
-/// Main menu controller. Taxi index i runs 1..3 and mirrors Utilsss.ins.taxiNum; colorType
+/// Main menu controller. taxiIndex runs 1..3 and mirrors Utilsss.ins.taxiNum; colorType
 /// remembers which purchase the confirm panel is asking about, so purchase_Yes acts on whatever the
 /// last ask call set.
 /// </summary>
@@ -64,7 +64,7 @@ public class Main_Menu : MonoBehaviour {
         LoadingScreen.SetActive(true);
 
 
-        i = 1;
+        taxiIndex = 1;
         j = 1;
         colorType = 0;
         // Replaces the inspector array with this object's AudioSources; ButnTap relies on at least
@@ -131,19 +131,19 @@ public class Main_Menu : MonoBehaviour {
         LoadingScreen.SetActive(false);
     }
 
-    int i;
+    int taxiIndex;
     int j;
     int diamondsQuantity;
     /// <summary>
-    /// Steps forward with i capped at 3; at 3 a further tap reapplies taxi 3. playButns[0] is the
-    /// play button, [1] and [2] the locked buttons for taxi 2 and 3, and exactly one is shown.
+    /// Steps forward with taxiIndex capped at 3; at 3 a further tap reapplies taxi 3. playButns[0] is
+    /// the play button, [1] and [2] the locked buttons for taxi 2 and 3, and exactly one is shown.
     /// </summary>
     public void Next_Taxi() {
         ButnTap();
-        if (i < 3) {
-            i++;
+        if (taxiIndex < 3) {
+            taxiIndex++;
         }
-        if (i == 2) {
+        if (taxiIndex == 2) {
             if (Utilsss.ins.isTexturedLocked) {
 
                 playButns[0].SetActive(false);
@@ -160,7 +160,7 @@ public class Main_Menu : MonoBehaviour {
             Simple_Taxi.SetActive(false);
             Porshe.SetActive(false);
 
-        } else if (i == 3) {
+        } else if (taxiIndex == 3) {
 
             if (Utilsss.ins.isPorsheLocked) {
                 playButns[0].SetActive(false);
@@ -180,15 +180,15 @@ public class Main_Menu : MonoBehaviour {
     }
 
     /// <summary>
-    /// Steps back with i floored at 1. Taxi 1 has no lock flag, so the play button is always shown
-    /// for it; there is no i == 3 branch because decrementing never lands on 3.
+    /// Steps back with taxiIndex floored at 1. Taxi 1 has no lock flag, so the play button is always
+    /// shown for it; there is no taxiIndex == 3 branch because decrementing never lands on 3.
     /// </summary>
     public void Prev_Taxi() {
         ButnTap();
-        if (i > 1) {
-            i--;
+        if (taxiIndex > 1) {
+            taxiIndex--;
         }
-        if (i == 1) {
+        if (taxiIndex == 1) {
             playButns[0].SetActive(true);
             playButns[1].SetActive(false);
             playButns[2].SetActive(false);
@@ -198,7 +198,7 @@ public class Main_Menu : MonoBehaviour {
             Textured_Taxi.SetActive(false);
             Porshe.SetActive(false);
 
-        } else if (i == 2) {
+        } else if (taxiIndex == 2) {
             if (Utilsss.ins.isTexturedLocked) {
 
                 playButns[0].SetActive(false);
