@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 
 /// <summary>
-/// Main menu controller. taxiIndex runs 1..3 and mirrors Utilsss.ins.taxiNum; colorType
+/// Main menu controller. taxiIndex runs 1..3 and mirrors Utilsss.ins.taxiNum; purchaseType
 /// remembers which purchase the confirm panel is asking about, so purchase_Yes acts on whatever the
 /// last ask call set.
 /// </summary>
@@ -47,7 +47,7 @@ public class Main_Menu : MonoBehaviour {
     public GameObject color_Shop;
     public GameObject tyre_Shop;
 
-    int colorType;
+    int purchaseType;
     public Text totalDmnds;
     bool isNextLevelLoaded;
     bool showStartapAd;
@@ -66,7 +66,7 @@ public class Main_Menu : MonoBehaviour {
 
         taxiIndex = 1;
         j = 1;
-        colorType = 0;
+        purchaseType = 0;
         // Replaces the inspector array with this object's AudioSources; ButnTap relies on at least
         // one being attached.
         music = GetComponents<AudioSource>();
@@ -275,26 +275,26 @@ public class Main_Menu : MonoBehaviour {
     }
 
     /// <summary>
-    /// colorType 4 and 5 are flat prices, independent of taxiNum; the text must agree with the
+    /// purchaseType 4 and 5 are flat prices, independent of taxiNum; the text must agree with the
     /// amounts checked in purchase_Yes.
     /// </summary>
     public void asktoPurchase_T_car() {
-        colorType = 4;
+        purchaseType = 4;
         ButnTap();
         purchasingPannell.SetActive(true);
         purchasingText.text = "Are you sure you want to purcahse this Car for 1500 diamonds?";
     }
 
     public void asktoPurchase_Porshey() {
-        colorType = 5;
+        purchaseType = 5;
         ButnTap();
         purchasingPannell.SetActive(true);
         purchasingText.text = "Are you sure you want to purcahse this Car for 2500 diamonds?";
     }
 
     /// <summary>
-    /// colorType is set only when the confirm panel opens; if the tyres are already owned they are
-    /// applied straight away and colorType keeps its previous value.
+    /// purchaseType is set only when the confirm panel opens; if the tyres are already owned they
+    /// are applied straight away and purchaseType keeps its previous value.
     /// </summary>
     public void asktoPurchase__Uphill() {
 
@@ -303,7 +303,7 @@ public class Main_Menu : MonoBehaviour {
             if (!Utilsss.ins.isSimple_uphill_Purchased) {
                 purchasingPannell.SetActive(true);
 
-                colorType = 6;
+                purchaseType = 6;
                 purchasingText.text = "Are you sure you want to purcahse these tyres for 500 diamonds?";
             } else {
                 ApplyUPHill_to();
@@ -313,7 +313,7 @@ public class Main_Menu : MonoBehaviour {
             if (!Utilsss.ins.istxtrd_uphill_Purchased) {
                 purchasingPannell.SetActive(true);
 
-                colorType = 7;
+                purchaseType = 7;
                 purchasingText.text = "Are you sure you want to purcahse these tyres for 800 diamonds?";
             } else {
                 ApplyUPHill_to();
@@ -323,7 +323,7 @@ public class Main_Menu : MonoBehaviour {
             if (!Utilsss.ins.isporshy_uphill_Purchased) {
                 purchasingPannell.SetActive(true);
 
-                colorType = 8;
+                purchaseType = 8;
                 purchasingText.text = "Are you sure you want to purcahse these tyres for 1000 diamonds?";
             } else {
                 ApplyUPHill_to();
@@ -333,12 +333,12 @@ public class Main_Menu : MonoBehaviour {
     }
 
     /// <summary>
-    /// colorType is set before the owned check, so even an already owned colour leaves colorType at
-    /// 1 for a later confirm.
+    /// purchaseType is set before the owned check, so even an already owned colour leaves
+    /// purchaseType at 1 for a later confirm.
     /// </summary>
     public void askToPrchs_Red() {
         ButnTap();
-        colorType = 1;
+        purchaseType = 1;
         if (Utilsss.ins.taxiNum == 1) {
             if (!Utilsss.ins.SimpleTaxiRedClrPurchased) {
                 purchasingPannell.SetActive(true);
@@ -374,8 +374,8 @@ public class Main_Menu : MonoBehaviour {
     }
 
     /// <summary>
-    /// Confirms the pending purchase chosen by colorType: 1-3 paint (red, green, blue), 4 and 5 car
-    /// unlocks, 6-8 uphill tyres for taxi 1-3. Paint price also depends on the current taxiNum, so
+    /// Confirms the pending purchase chosen by purchaseType: 1-3 paint (red, green, blue), 4 and 5
+    /// car unlocks, 6-8 uphill tyres for taxi 1-3. Paint price also depends on the current taxiNum, so
     /// switching taxi between ask and confirm charges the new taxi's price and sets that taxi's
     /// flag.
     /// </summary>
@@ -384,7 +384,7 @@ public class Main_Menu : MonoBehaviour {
         // Each branch checks the balance before subtracting, so total_Diamonds never goes below
         // zero here. Example: with 12 diamonds, red on taxi 2 (15) shows NoMoney and leaves the
         // panel open.
-        if (colorType == 1) {
+        if (purchaseType == 1) {
             if (Utilsss.ins.taxiNum == 1) {
                 if (Utilsss.ins.total_Diamonds >= 10) {
                     Utilsss.ins.total_Diamonds -= 10;
@@ -414,7 +414,7 @@ public class Main_Menu : MonoBehaviour {
                     purchasingPannell.SetActive(false);
                 } else NoMoney.SetActive(true);
             }
-        } else if (colorType == 2) {
+        } else if (purchaseType == 2) {
             if (Utilsss.ins.taxiNum == 1) {
                 if (Utilsss.ins.total_Diamonds >= 12) {
                     Utilsss.ins.total_Diamonds -= 12;
@@ -443,7 +443,7 @@ public class Main_Menu : MonoBehaviour {
                 } else NoMoney.SetActive(true);
 
             }
-        } else if (colorType == 3) {
+        } else if (purchaseType == 3) {
             if (Utilsss.ins.taxiNum == 1) {
                 if (Utilsss.ins.total_Diamonds >= 15) {
                     Utilsss.ins.total_Diamonds -= 15;
@@ -472,7 +472,7 @@ public class Main_Menu : MonoBehaviour {
                 } else NoMoney.SetActive(true);
 
             }
-        } else if (colorType == 4) {
+        } else if (purchaseType == 4) {
             // Unlocking enables playButns[0] and hides the locked button for this car, which
             // matches what Next_Taxi shows once the lock flag is false.
             if (Utilsss.ins.total_Diamonds >= 1500) {
@@ -484,7 +484,7 @@ public class Main_Menu : MonoBehaviour {
                 Utilsss.SerializeObject(Utilsss.ins);
                 purchasingPannell.SetActive(false);
             } else NoMoney.SetActive(true);
-        } else if (colorType == 5) {
+        } else if (purchaseType == 5) {
             if (Utilsss.ins.total_Diamonds >= 2500) {
 
                 playButns[0].SetActive(true);
@@ -494,7 +494,7 @@ public class Main_Menu : MonoBehaviour {
                 Utilsss.SerializeObject(Utilsss.ins);
                 purchasingPannell.SetActive(false);
             } else NoMoney.SetActive(true);
-        } else if (colorType == 6) {
+        } else if (purchaseType == 6) {
             // Uphill tyres are applied to whichever taxi is current, so taxiNum must still match
             // the one asked about (6 for taxi 1, 7 for taxi 2, 8 for taxi 3).
             if (Utilsss.ins.total_Diamonds >= 500) {
@@ -504,7 +504,7 @@ public class Main_Menu : MonoBehaviour {
                 Utilsss.SerializeObject(Utilsss.ins);
                 purchasingPannell.SetActive(false);
             } else NoMoney.SetActive(true);
-        } else if (colorType == 7) {
+        } else if (purchaseType == 7) {
             if (Utilsss.ins.total_Diamonds >= 800) {
                 ApplyUPHill_to();
                 Utilsss.ins.istxtrd_uphill_Purchased = true;
@@ -512,7 +512,7 @@ public class Main_Menu : MonoBehaviour {
                 Utilsss.SerializeObject(Utilsss.ins);
                 purchasingPannell.SetActive(false);
             } else NoMoney.SetActive(true);
-        } else if (colorType == 8) {
+        } else if (purchaseType == 8) {
             if (Utilsss.ins.total_Diamonds >= 1000) {
                 ApplyUPHill_to();
                 Utilsss.ins.isporshy_uphill_Purchased = true;
@@ -607,7 +607,7 @@ public class Main_Menu : MonoBehaviour {
 
     public void askToPrchs_Green() {
         ButnTap();
-        colorType = 2;
+        purchaseType = 2;
         if (Utilsss.ins.taxiNum == 1) {
             if (!Utilsss.ins.SimpleTaxi_GreenClrPurchased) {
                 purchasingPannell.SetActive(true);
@@ -657,7 +657,7 @@ public class Main_Menu : MonoBehaviour {
 
     public void askToPrchs_Blue() {
         ButnTap();
-        colorType = 3;
+        purchaseType = 3;
         if (Utilsss.ins.taxiNum == 1) {
             if (!Utilsss.ins.SimpleTaxi_BlueClrPurchased) {
                 purchasingPannell.SetActive(true);
