@@ -598,7 +598,7 @@ public class manager : MonoBehaviour
     /// Sets the cleared flag, opens the next level and saves before loading build index 3, so the
     /// outcome is in place when that scene starts. The wait runs on scaled time.
     /// </summary>
-    IEnumerator lvlComp8(float t)
+    IEnumerator lvlComplete(float t)
     {
 
         yield return new WaitForSeconds(t);
@@ -615,7 +615,7 @@ public class manager : MonoBehaviour
     }
 
     /// <summary>
-    /// Loads build index 3 like lvlComp8, but with the flag cleared and nothing opened or saved.
+    /// Loads build index 3 like lvlComplete, but with the flag cleared and nothing opened or saved.
     /// If fillPetrol refilled the bar during the wait, the level goes on and the drain resumes.
     /// </summary>
     IEnumerator lvlFail(float t)
@@ -649,7 +649,7 @@ public class manager : MonoBehaviour
     public void lvlCompleted()
     {
         startTimer = false;
-        StartCoroutine(lvlComp8(1.5f));
+        StartCoroutine(lvlComplete(1.5f));
     }
 
     //----change oil-------
